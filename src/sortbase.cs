@@ -15,6 +15,48 @@ namespace GraphicsSort
     public delegate void SortComplete(Object sender, SortEventArgs e);
 
     /// <summary>
+    /// Passed to each step handler; it carries no data.
+    /// </summary>
+    public class StepEventArgs : EventArgs
+    {
+    }
+
+    /// <summary>
+    /// Passed to each completion handler with the sort's name and swap count.
+    /// </summary>
+    public class SortEventArgs : EventArgs
+    {
+        public int SwapCount { get; set; }
+        public string SortName { get; set; }
+    }
+
+    /// <summary>
+    /// Holds the list a sort reorders in place, the control it draws on and its events.
+    /// </summary>
+    public abstract class SortBase
+    {
+        protected int[] list;
+        protected Control ctl;
+        protected StepEventArgs e = new StepEventArgs();
+
+        public int SwapCount { get; set; }
+        public bool IsComplete { get; set; }
+        public string SortName { get; set; }
+
+        #region protected SortBase(string sortName, int[] initList, Control ctlToDraw)
+        protected SortBase(string sortName, int[] initList, Control ctlToDraw)
+        {
+            SortName = sortName;
+            list = initList;
+            ctl = ctlToDraw;
+        }
+        #endregion
+
+        public abstract event StepComplete stepComplete;
+        public abstract event SortComplete sortComplete;
+    }
+
+    /// <summary>
     /// Sort reorders the list in place, ascending.
     /// </summary>
     public interface ISortable
