@@ -272,23 +272,27 @@ namespace GraphicsSort
             // Step halves from Length / 2 down to 1, for example 5, 2, 1 for ten elements.
             for (step = list.Length / 2; step > 0; step /= 2)
             {
-                count = step;
-
-                while ((count == 0) && (list[current_index] > current_value))
+                for (count = step; count < list.Length; count++)
                 {
-                    list[current_index + step] = list[current_index];
-                    Delegate[] stepHandlers = stepCompleteHandlers.GetInvocationList();
-                    foreach (StepComplete stepHandler in stepHandlers)
+                    current_value = list[count];
+                    current_index = count - step;
+
+                    while ((current_index >= 0) && (list[current_index] > current_value))
+                    {
+                        list[current_index + step] = list[current_index];
+                        Delegate[] stepHandlers = stepCompleteHandlers.GetInvocationList();
+                        foreach (StepComplete stepHandler in stepHandlers)
+                            stepHandler.Invoke(ctl, e);
+                        SwapCount++;
+                        current_index -= step;
+                    }
+
+                    list[current_index + step] = current_value;
+                    Delegate[] stepHandlers2 = stepCompleteHandlers.GetInvocationList();
+                    foreach (StepComplete stepHandler in stepHandlers2)
                         stepHandler.Invoke(ctl, e);
                     SwapCount++;
-                    current_index -= step;
                 }
-
-                list[current_index + step] = current_value;
-                Delegate[] stepHandlers2 = stepCompleteHandlers.GetInvocationList();
-                foreach (StepComplete stepHandler in stepHandlers2)
-                    stepHandler.Invoke(ctl, e);
-                SwapCount++;
             }
 
             IsComplete = true;
