@@ -96,7 +96,7 @@ namespace GraphicsSort
                 SwapCount++;
 
                 // Listeners are notified once per outer pass, after the element is placed.
-                Delegate[] stepHandlers = stepCompleteHandlers.GetInvocationList();
+                Delegate[] stepHandlers = stepCompleteHandlers?.GetInvocationList() ?? new Delegate[0];
                 foreach (StepComplete stepHandler in stepHandlers)
                     stepHandler.Invoke(ctl, e);
             }
@@ -177,7 +177,7 @@ namespace GraphicsSort
                         list[i] = list[i - 1];
                         list[i - 1] = aux;
                         lastInverse = i;
-                        Delegate[] stepHandlers = stepCompleteHandlers.GetInvocationList();
+                        Delegate[] stepHandlers = stepCompleteHandlers?.GetInvocationList() ?? new Delegate[0];
                         foreach (StepComplete stepHandler in stepHandlers)
                             stepHandler.Invoke(ctl, e);
 
@@ -195,7 +195,7 @@ namespace GraphicsSort
                         list[i] = list[i - 1];
                         list[i - 1] = aux;
                         lastInverse = i;
-                        Delegate[] stepHandlers = stepCompleteHandlers.GetInvocationList();
+                        Delegate[] stepHandlers = stepCompleteHandlers?.GetInvocationList() ?? new Delegate[0];
                         foreach (StepComplete stepHandler in stepHandlers)
                             stepHandler.Invoke(ctl, e);
                         SwapCount++;
@@ -262,6 +262,7 @@ namespace GraphicsSort
 
         public void Sort()
         {
+            SwapCount = 0;
             IsComplete = false;
 
             int step;
@@ -280,7 +281,7 @@ namespace GraphicsSort
                     while ((current_index >= 0) && (list[current_index] > current_value))
                     {
                         list[current_index + step] = list[current_index];
-                        Delegate[] stepHandlers = stepCompleteHandlers.GetInvocationList();
+                        Delegate[] stepHandlers = stepCompleteHandlers?.GetInvocationList() ?? new Delegate[0];
                         foreach (StepComplete stepHandler in stepHandlers)
                             stepHandler.Invoke(ctl, e);
                         SwapCount++;
@@ -288,7 +289,7 @@ namespace GraphicsSort
                     }
 
                     list[current_index + step] = current_value;
-                    Delegate[] stepHandlers2 = stepCompleteHandlers.GetInvocationList();
+                    Delegate[] stepHandlers2 = stepCompleteHandlers?.GetInvocationList() ?? new Delegate[0];
                     foreach (StepComplete stepHandler in stepHandlers2)
                         stepHandler.Invoke(ctl, e);
                     SwapCount++;
@@ -406,7 +407,7 @@ namespace GraphicsSort
                     for (int z = y; z > x; z--)
                         list[z] = list[z - 1];//movo A1 x > y para a direita 1 posição
                     list[x] = k; //atualizo A1 com A2[y], contendo x
-                    Delegate[] stepHandlers = stepCompleteHandlers.GetInvocationList();
+                    Delegate[] stepHandlers = stepCompleteHandlers?.GetInvocationList() ?? new Delegate[0];
                     foreach (StepComplete stepHandler in stepHandlers)
                         stepHandler.Invoke(ctl, e);
 

@@ -48,6 +48,18 @@ namespace GraphicsSort
             }
         }
 
+        [Fact]
+        public void SortRunsWithNoStepHandler()
+        {
+            int[][] lists = { new[] { 5, -2, 3, 5, 0 }, new[] { 5, -2, 3, 5, 0 }, new[] { 5, -2, 3, 5, 0 }, new[] { 5, -2, 3, 5, 0 } };
+            ISortable[] sorts = { new InsertSort(lists[0], null), new Bubble2Sort(lists[1], null), new ShellSHSort(lists[2], null), new MergeSort(lists[3], null) };
+            for (int i = 0; i < sorts.Length; i++)
+            {
+                sorts[i].Sort();
+                Assert.Equal(new[] { -2, 0, 3, 5, 5 }, lists[i]);
+            }
+        }
+
         /// <summary>
         /// The display is redrawn once per step and once at the end.
         /// </summary>
